@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class FatyGuyStaticHolder : MonoBehaviour {
+
+	public bool isDie;
+	GameObject [] meshObj = new GameObject[3];
+	public string ragdollname = string.Empty;
+
+	// Use this for initialization
+	void Start () {
+
+		meshObj[0] = transform.FindChild("fatyGuy").gameObject;
+		meshObj[1] = transform.FindChild("fatyGuy 1").gameObject;
+		meshObj[2] = transform.FindChild("fatyGuy 2").gameObject;
+
+		for (int i = 0; i < meshObj.Length; i++) {
+			meshObj[i].GetComponent<SkinnedMeshRenderer>().enabled=false;
+		}
+
+		// Integer Random.Range excludes its upper bound, so this yields only 0 or 1.
+		int randomCount = Random.Range (0, 2);
+		meshObj [randomCount].GetComponent<SkinnedMeshRenderer>().enabled=true;
+		Debug.Log ("Its Change");
+		SetCurrentRagdollName (randomCount);
+	}
+	
+	void SetCurrentRagdollName(int val){
+		// Index 1 gives "FatyGuyRadDoll1".
+		ragdollname = "FatyGuyRadDoll" + val;
+	}
+		
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
