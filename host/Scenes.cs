@@ -208,6 +208,7 @@ public static class Scenes
     {
         var child = new GameObject(name);
         child.transform.parent = parent.transform;
+        child.transform.localPosition = Vector3.zero;
         child.SetActive(active);
         return child;
     }

@@ -189,6 +189,7 @@ namespace UnityEngine
             var src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var copy = Clone(src, null, map);
+            copy.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
             copy.AwakeAll();
@@ -506,7 +507,8 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
         public static bool GetMouseButton(int button) { return button == 0 && mouse; }
-        public static int touchCount { get { return mouse ? 1 : 0; } }
+        /// <summary>A held button is touch 0; on its release frame the touch has ended but still counts.</summary>
+        public static int touchCount { get { return mouse || mouseUp ? 1 : 0; } }
         public static Touch GetTouch(int index) { return new Touch { position = mousePosition }; }
         public static float GetAxis(string axisName) { return axisName == "Mouse X" ? axisX : axisName == "Mouse Y" ? axisY : 0; }
 

@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
     string kind;
     Hashtable args;
     float elapsed;
-    bool started;
+    bool running;
     Vector3 from;
     Renderer[] renderers;
     float[] fromAlpha;
@@ -50,12 +50,12 @@ public class iTween : MonoBehaviour
         elapsed += Time.deltaTime;
         float delay = Get("delay", 0);
         if (elapsed < delay) return;
-        if (!started)
+        if (!running)
         {
-            started = true;
+            running = true;
             foreach (iTween other in gameObject.GetComponents<iTween>())
             {
-                if (other != this && other.started && other.kind == kind)
+                if (other != this && other.running && other.kind == kind)
                 {
                     other.enabled = false;
                     Destroy(other);
