@@ -73,6 +73,7 @@ public static class Program
         var arrow = Engine.Objects.LastOrDefault(o => o.GetComponent<ArrowHandler>());
         var other = GameObject.Find(name);
         if (!arrow || !other) { Engine.Log("nothing to hit: " + name); return; }
+        arrow.transform.position = other.transform.position;
         var collider = other.GetComponent<Collider>();
         if (collider && collider.isTrigger)
         {

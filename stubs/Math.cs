@@ -144,7 +144,6 @@ namespace UnityEngine
         }
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Abs(float f) { return Math.Abs(f); }
     }
 
     public static class Random

@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public bool enabled = true;
     }
 
     public class BoxCollider : Collider { }
@@ -34,7 +33,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; private set; }
         public ContactPoint[] contacts { get; private set; }
-        public Transform transform { get { return gameObject.transform; } }
         public Collision(GameObject other, Vector3 point)
         {
             gameObject = other;
