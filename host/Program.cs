@@ -102,14 +102,14 @@ public static class Program
         var bits = new List<string>();
         foreach (var c in o.GetComponents<Component>())
         {
-            if (c is Text) bits.Add("text \"" + ((Text)c).text + "\"" + (((Text)c).color == Color.white ? "" : " " + ((Text)c).color));
-            if (c is Image) bits.Add("image " + (((Image)c).sprite ? ((Image)c).sprite.name : "") + (((Image)c).fillAmount < 1 ? " fill " + ((Image)c).fillAmount.ToString("F2") : ""));
-            if (c is Animator && ((Animator)c).lastTrigger != null) bits.Add("animator " + ((Animator)c).lastTrigger);
-            if (c is Animator && ((Animator)c).state != "Idle") bits.Add("state " + ((Animator)c).state);
-            if (c is Renderer && ((Renderer)c).enabled) bits.Add("shown" + (((Renderer)c).color.a < 1 ? " alpha " + ((Renderer)c).color.a.ToString("F2") : ""));
-            if (c is Camera && ((Camera)c).enabled) bits.Add("camera");
-            if (c is GUITexture) bits.Add("texture " + ((GUITexture)c).pixelInset + " " + ((GUITexture)c).color);
-            if (c is ButtonMe) bits.Add("hold " + ((ButtonMe)c).leftButtonVal.ToString("F2"));
+            if (c is Text text) bits.Add("text \"" + text.text + "\"" + (text.color == Color.white ? "" : " " + text.color));
+            if (c is Image image) bits.Add("image " + (image.sprite ? image.sprite.name : "") + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : ""));
+            if (c is Animator animator && animator.lastTrigger != null) bits.Add("animator " + animator.lastTrigger);
+            if (c is Animator state && state.state != "Idle") bits.Add("state " + state.state);
+            if (c is Renderer renderer && renderer.enabled) bits.Add("shown" + (renderer.color.a < 1 ? " alpha " + renderer.color.a.ToString("F2") : ""));
+            if (c is Camera camera && camera.enabled) bits.Add("camera");
+            if (c is GUITexture texture) bits.Add("texture " + texture.pixelInset + " " + texture.color);
+            if (c is ButtonMe button) bits.Add("hold " + button.leftButtonVal.ToString("F2"));
         }
         Vector3 start;
         if (!placed.TryGetValue(o.transform, out start) || start != o.transform.localPosition) bits.Add("at " + o.transform.localPosition);

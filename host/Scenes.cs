@@ -27,15 +27,9 @@ public static class Scenes
         Engine.Prefab("FatyGuyRadDoll1", () => Ragdoll("FatyGuyRadDoll1"));
         Engine.Prefab("AppleEffect", () => { var e = Make<FadeHandler>("AppleEffect"); e.gameObject.AddComponent<MeshRenderer>(); return e.gameObject; });
         foreach (var blank in new[] { "ClickClip", "LevelCompletedClip", "Claim", "arrowDummyinHand", "ArrowDummy", "BloodDamage" })
-        {
-            var name = blank;
-            Engine.Prefab(name, () => new GameObject(name));
-        }
+            Engine.Prefab(blank, () => new GameObject(blank));
         foreach (var clip in new[] { "BowReady", "ArcherySpawn", "Killed" })
-        {
-            var name = clip;
-            Engine.Prefab(name, () => new AudioClip { name = name });
-        }
+            Engine.Prefab(clip, () => new AudioClip { name = clip });
         var services = new GameObject("Services");
         services.AddComponent<JAllCalls>();
         services.AddComponent<JAdController>();

@@ -268,7 +268,10 @@ namespace UnityEngine
             activeSelf = value;
             if (!was && activeInHierarchy) AwakeAll();
             if (was && !value)
-                foreach (var go in Tree()) Engine.Stop(c => ReferenceEquals(c.owner.gameObject, go));
+            {
+                var tree = new HashSet<GameObject>(Tree());
+                Engine.Stop(c => tree.Contains(c.owner.gameObject));
+            }
         }
 
         internal IEnumerable<GameObject> Tree()

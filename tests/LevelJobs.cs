@@ -146,9 +146,7 @@ public class LevelJobs : Play
     [Fact]
     public void LastArrowOpensTheRescueAndAVideoSavesIt()
     {
-        var gm = Level(1);
-        for (var i = 0; i < 4; i++) Shoot();
-        Wait(0.1);
+        var gm = OutOfArrows();
         Assert.Equal("In", gm.anim_save_Panel.lastTrigger);
         Assert.True(gm.arrowCom.activeSelf);
         Assert.Equal("0", gm.coin_txt_SaveMe.text);

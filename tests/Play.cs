@@ -68,6 +68,15 @@ public abstract class Play : IDisposable
         return GameManager.instance;
     }
 
+    /// <summary>Level 1 with its four arrows shot, none hitting.</summary>
+    protected static GameManager OutOfArrows()
+    {
+        var gm = Level(1);
+        for (var i = 0; i < 4; i++) Shoot();
+        Wait(0.1);
+        return gm;
+    }
+
     /// <summary>A full draw, then release.</summary>
     protected static void Shoot()
     {

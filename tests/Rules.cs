@@ -104,14 +104,6 @@ public class Rules : Play
         Assert.Null(gm.anim_save_Panel.lastTrigger);
     }
 
-    static GameManager OutOfArrows()
-    {
-        var gm = Level(1);
-        for (var i = 0; i < 4; i++) Shoot();
-        Wait(0.1);
-        return gm;
-    }
-
     [Fact]
     public void RescueCostsTwoHundredFiftyCoinsForArrowsOrTime()
     {
