@@ -67,12 +67,13 @@ public static class Program
         catch (TargetInvocationException e) { Engine.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message); }
     }
 
-    /// <summary>The physics engine's part: the newest arrow meets the named object.</summary>
+    /// <summary>The physics engine's part: the newest arrow, started, meets the named object.</summary>
     static void Hit(string name)
     {
         var arrow = Engine.Objects.LastOrDefault(o => o.GetComponent<ArrowHandler>());
         var other = GameObject.Find(name);
         if (!arrow || !other) { Engine.Log("nothing to hit: " + name); return; }
+        Engine.Begin(arrow);
         arrow.transform.position = other.transform.position;
         var collider = other.GetComponent<Collider>();
         if (collider && collider.isTrigger)

@@ -487,6 +487,7 @@ public class GameManager : MonoBehaviour
         progressBarRoutine = StartCoroutine (SaveWithin3Sec());
 
         stopTimer = true;
+        isPageThere = true;
         anim_save_Panel.SetTrigger("In");
 
         iTween.MoveTo(coins_SaveMe.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1, "delay", 0.25, "easetype", "spring"));
@@ -553,7 +554,7 @@ public class GameManager : MonoBehaviour
             GameData.SetCoins(GameData.GetCoins() - 250);
             if (rewardType == "Time")
             {
-                GiveExtra30Sec();
+                GiveTimeAndDisableSavePanel();
             }
             else
             {
@@ -994,6 +995,7 @@ public class GameManager : MonoBehaviour
 
     public void WatchVideoToEarnCoins()
     {
+        rewardType = "Coins";
         if (JAllCalls.instance)
         {
             JAllCalls.instance.GiveRewards();
@@ -1024,7 +1026,7 @@ public class GameManager : MonoBehaviour
 
     public void CallBackVideo()
     {
-        // Called back after a rewarded video. "Coins" and unknown types do nothing.
+        // Called back after a rewarded video. "Coins" pays 500; unknown types do nothing.
         switch (rewardType)
         {
             case "Time":
@@ -1039,6 +1041,7 @@ public class GameManager : MonoBehaviour
                 }
             case "Coins":
                 {
+                    GameData.SetCoins(GameData.GetCoins() + 500);
                     break;
                 }
 

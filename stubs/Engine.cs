@@ -94,7 +94,7 @@ namespace UnityEngine
             {
                 again = false;
                 foreach (var b in behaviours.ToArray())
-                    if (!b.started && b.awoken && b.Live) { b.started = true; again = true; Call(b, "Start"); }
+                    if (Begin(b)) again = true;
             }
             foreach (var b in behaviours.ToArray())
                 if (b.started && b.Live) Call(b, "Update");
@@ -110,6 +110,17 @@ namespace UnityEngine
             foreach (var d in gone) d.Item1.Kill();
             if (pendingScene != null) { var name = pendingScene; pendingScene = null; Load(name); }
             Input.Clear();
+        }
+
+        /// <summary>Runs the object's pending Starts now, as a frame does before any contact it can have.</summary>
+        public static void Begin(GameObject o) { foreach (var b in o.GetComponents<MonoBehaviour>()) Begin(b); }
+
+        static bool Begin(MonoBehaviour b)
+        {
+            if (b.started || !b.awoken || !b.Live) return false;
+            b.started = true;
+            Call(b, "Start");
+            return true;
         }
 
         internal static void LoadLater(string name) { pendingScene = name; }

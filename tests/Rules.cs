@@ -130,6 +130,24 @@ public class Rules : Play
         Run("call GameManager OnCoinToSave", "wait 1.1");
         Assert.Equal(0, Coins);
         Assert.Equal("0:58", gm.timerText.text);
+        Assert.Equal(0, gm.rightObj_Ingame.transform.localPosition.x, 1);
+        Assert.Equal(0, gm.leftObj_Ingame.transform.localPosition.x, 1);
+    }
+
+    [Fact]
+    public void LastArrowOnTheLastAppleKeepsTheRescueAsThePage()
+    {
+        var gm = Level(1);
+        Shoot();
+        Run("hit Apple1", "wait 5");
+        Shoot();
+        Shoot();
+        Shoot();
+        Run("hit Apple2");
+        Assert.Equal("In", gm.anim_save_Panel.lastTrigger);
+        Wait(9);
+        Assert.Null(gm.anim_levelCom_panel.lastTrigger);
+        Assert.Equal("In", gm.anim_levelFailed_Panel.lastTrigger);
     }
 
     [Fact]
@@ -223,6 +241,9 @@ public class Rules : Play
         Run("call GameManager OnWatchToSave", "wait 1.1");
         Assert.Equal("0:58", gm.timerText.text);
         Assert.Equal(DailyReward.DAILY_COINS, Coins);
+        Run("wait 5", "call GameManager WatchVideoToEarnCoins", "wait 0.2");
+        Assert.Equal(DailyReward.DAILY_COINS + 500, Coins);
+        Assert.Equal("0:53", gm.timerText.text);
     }
 
     [Fact]
