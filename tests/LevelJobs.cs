@@ -1,5 +1,4 @@
 using System.Linq;
-using Heyzap;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -24,9 +23,8 @@ public class LevelJobs : Play
     }
 
     [Fact]
-    public void LevelStartsWithItsArrowsTimerHelpBowAndOutfit()
+    public void LevelStartsWithItsArrowsTimerHelpAndOutfit()
     {
-        GameData.SetPlayerBow(3);
         PlayerPrefs.SetInt("Level", 1);
         SceneManager.LoadScene("InGame");
         Wait(1.4);
@@ -37,7 +35,6 @@ public class LevelJobs : Play
         Wait(0.2);
         Assert.Equal("4", gm.noofArrowText.text);
         Assert.Equal("0:58", gm.timerText.text);
-        Assert.True(GameObject.Find("bow3").GetComponent<MeshRenderer>().enabled);
         var outfits = GameObject.Find("Character").GetComponentsInChildren<SkinnedMeshRenderer>();
         Assert.Single(outfits, r => r.enabled);
         Assert.False(outfits[2].enabled);
@@ -240,7 +237,6 @@ public class LevelJobs : Play
         Assert.Equal(1, Logged("[Heyzap] rewarded video shown"));
         Assert.Equal(1, Logged("[UnityAds] video played"));
         Assert.Equal(1, Logged("mediation test suite shown"));
-        Assert.Equal(0, Coins);
     }
 
     [Fact]

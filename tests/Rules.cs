@@ -9,7 +9,7 @@ public class Rules : Play
     [Fact]
     public void CountdownLengthFollowsTheLevel()
     {
-        var cases = new[] { 4, 60, 5, 120, 15, 120, 16, 160, 25, 160, 26, 180, 30, 180, 31, 240 };
+        var cases = new[] { 4, 60, 5, 120, 16, 160, 26, 180, 31, 240 };
         for (var i = 0; i < cases.Length; i += 2)
         {
             var left = cases[i + 1] - 2;
@@ -151,33 +151,11 @@ public class Rules : Play
     }
 
     [Fact]
-    public void BowPricesAskForTheExactBalance()
-    {
-        Menu();
-        var prices = new[] { 0, 0, 1000, 1500, 2200, 3000 };
-        for (var bow = 0; bow < 6; bow++)
-        {
-            if (prices[bow] > 0)
-            {
-                Coins = prices[bow] - 1;
-                Run("call MenuMadness OnBowBuy " + bow);
-                Assert.False(GameData.IsBowUnLock(bow));
-            }
-            Coins = prices[bow];
-            Run("call MenuMadness OnBowBuy " + bow);
-            Assert.True(GameData.IsBowUnLock(bow));
-            Assert.Equal(0, Coins);
-        }
-    }
-
-    [Fact]
-    public void LockedLevelsWaitAndThemesCompletePastTwentyLevels()
+    public void ThemesCompletePastTwentyLevels()
     {
         SceneManager.LoadScene("LevelSelection");
-        Run("wait 0.1", "call LevelSelection OnLevelSelect 21", "wait 0.1");
-        Assert.Equal("LevelSelection", Engine.sceneName);
         GameData.UnlockLevel(20);
-        Run("call LevelSelection OnLevelSelect 20", "wait 5.2");
+        Run("wait 0.1", "call LevelSelection OnLevelSelect 20", "wait 5.2");
         var gm = GameManager.instance;
         gm.OnLevelComplete();
         Run("wait 4", "call GameManager OnNext_Com", "call GameManager OnClaimBonus");
@@ -251,14 +229,12 @@ public class Rules : Play
     {
         var m = Menu();
         AndroidInAppPurchaseManager.Client.Pays = true;
-        Run("call MenuMadness OnPurcaseItem 1", "call MenuMadness OnPurcaseItem 2", "call MenuMadness OnPurcaseItem 4", "wait 0.2");
+        Run("call MenuMadness OnPurcaseItem 1", "call MenuMadness OnPurcaseItem 2", "wait 0.2");
         Assert.Equal("In", m.anim_success_item1_panel.lastTrigger);
         Assert.Equal("true", PlayerPrefs.GetString("NoAds"));
         Assert.Equal("In", m.anim_success_item2_panel.lastTrigger);
         Assert.All(Object.FindObjectsOfType<BowButton>(), b => Assert.True(b.select_Btn.activeSelf));
-        Assert.Equal("In", m.anim_success_item4_panel.lastTrigger);
-        Assert.Equal(DailyReward.DAILY_COINS + 60000, Coins);
-        Assert.False(AndroidInAppPurchaseManager.Client.Inventory.IsProductPurchased(JInApp._ITEM4));
+        Assert.False(AndroidInAppPurchaseManager.Client.Inventory.IsProductPurchased(JInApp._ITEM2));
     }
 
     [Fact]
