@@ -76,10 +76,9 @@ public static class Scenes
         var rig = new GameObject("CameraRig") { tag = "Cam1" };
         var cam = MainCamera();
         cam.transform.parent = rig.transform;
-        var follow = cam.AddComponent<ArcheryPlayerCam>();
-        Fill(follow);
-        var archer = Archer();
-        cam.AddComponent<CamHandler>().archeryObj = archer;
+        cam.AddComponent<ArcheryPlayerCam>();
+        Archer();
+        cam.AddComponent<CamHandler>();
 
         var gm = Make<GameManager>("GameManager");
         gm.levels = new GameObject[41];
@@ -171,22 +170,16 @@ public static class Scenes
         return doll;
     }
 
-    static GameObject Archer()
+    static void Archer()
     {
         var player = Make<ArcheryPlayer>("Archer");
         player.gameObject.AddComponent<Animator>();
         player.gameObject.AddComponent<BowAnimator>();
-        player.spineObj = Child(player.gameObject, "Spine", true);
-        player.aimingObj = Child(player.gameObject, "Aim", true);
+        player.spineObj = Child(player.gameObject, "ArcherSpine", true);
         var hand = Child(player.spineObj, "Hand", true);
         var bow = Child(hand, "Bow", true);
         player.arrowInstPoint = Child(bow, "ArrowPoint", true);
-        player.camParent = new GameObject[0];
-        player.cams = new GameObject[0];
-        Child(bow, "LoadBow", true);
-        Child(bow, "ReleaseBow", true);
         for (var i = 0; i < 6; i++) Child(bow, "bow" + i, true).AddComponent<MeshRenderer>().enabled = false;
-        return player.gameObject;
     }
 
     static GameObject MainCamera()

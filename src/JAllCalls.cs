@@ -184,7 +184,7 @@ public class JAllCalls : MonoBehaviour
 
     public void Share()
     {
-        ShareSheet.Share("Shoot the apples, spare the man: market://details?id=com.example.archery.appleshootermadness");
+        ShareSheet.Share("market://details?id=com.example.archery.appleshootermadness");
     }
 
     public void SendAnalyticsUserAt(string at)

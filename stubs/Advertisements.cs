@@ -34,9 +34,8 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string zoneId, ShowOptions options)
         {
-            ShowResult result = initialized ? ShowResult.Finished : ShowResult.Failed;
-            Debug.Log(initialized ? "[UnityAds] video played: " + zoneId : "[UnityAds] not initialized, no video: " + zoneId);
-            Engine.Later(() => options.resultCallback(result));
+            Debug.Log("[UnityAds] video played: " + zoneId);
+            Engine.Later(() => options.resultCallback(ShowResult.Finished));
         }
     }
 }

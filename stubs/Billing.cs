@@ -16,7 +16,6 @@ public class GooglePurchaseTemplate
 
 public class GoogleProductTemplate
 {
-    public string SKU;
 }
 
 public class BillingInventory
@@ -41,7 +40,6 @@ public class AndroidInAppPurchaseManager
 
     public bool Pays;
     public BillingInventory Inventory = new BillingInventory();
-    List<string> skus = new List<string>();
 
     static AndroidInAppPurchaseManager()
     {
@@ -59,7 +57,6 @@ public class AndroidInAppPurchaseManager
 
     public void AddProduct(string sku)
     {
-        skus.Add(sku);
     }
 
     public void Connect()
@@ -74,8 +71,6 @@ public class AndroidInAppPurchaseManager
     {
         Engine.Later(() =>
         {
-            Inventory.Products.Clear();
-            foreach (string sku in skus) Inventory.Products.Add(new GoogleProductTemplate { SKU = sku });
             if (ActionRetrieveProducsFinished != null) ActionRetrieveProducsFinished(Result(true, null));
         });
     }
@@ -103,16 +98,8 @@ public class AndroidInAppPurchaseManager
 
 public static class GameDataExample
 {
-    public static bool CoinsBoost;
-
-    static GameDataExample()
-    {
-        Engine.OnReset += () => CoinsBoost = false;
-    }
-
     public static void EnableCoinsBoost()
     {
-        CoinsBoost = true;
         Debug.Log("[Billing] coins boost on");
     }
 }

@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             var m = Method(b.GetType(), name, args.Length);
             if (m == null) return false;
-            Run(() => { var r = m.Invoke(b, args); if (r is IEnumerator) b.StartCoroutine((IEnumerator)r); });
+            Run(() => m.Invoke(b, args));
             return true;
         }
     }
@@ -166,7 +166,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         internal virtual void Kill() { destroyed = true; }
 
@@ -174,8 +173,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t) { if (obj) Engine.Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object obj)
         {
-            var go = obj as GameObject ?? ((Component)obj).gameObject;
-            go.transform.root.gameObject.kept = true;
+            ((GameObject)obj).transform.root.gameObject.kept = true;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
@@ -186,14 +184,14 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            var src = original as GameObject ?? ((Component)original).gameObject;
+            var src = (GameObject)original;
             var map = new Dictionary<Object, Object>();
             var copy = Clone(src, null, map);
             copy.name = src.name + "(Clone)";
             foreach (var pair in map)
-                if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+                if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value);
             copy.AwakeAll();
-            return original is GameObject ? copy : map[original];
+            return copy;
         }
 
         static GameObject Clone(GameObject src, Transform parent, Dictionary<Object, Object> map)
@@ -211,30 +209,13 @@ namespace UnityEngine
             return go;
         }
 
-        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        static void CopyFields(Object from, Object to)
         {
             for (var t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    var v = f.GetValue(from);
-                    var arr = v as Object[];
-                    if (arr != null)
-                    {
-                        var copy = (Object[])Array.CreateInstance(arr.GetType().GetElementType(), arr.Length);
-                        for (var i = 0; i < arr.Length; i++) copy[i] = Mapped(arr[i], map);
-                        v = copy;
-                    }
-                    else if (v is Object) v = Mapped((Object)v, map);
-                    f.SetValue(to, v);
-                }
+                    f.SetValue(to, f.GetValue(from));
             var b = from as Behaviour;
             if (b != null) ((Behaviour)to).enabled = b.enabled;
-        }
-
-        static Object Mapped(Object o, Dictionary<Object, Object> map)
-        {
-            Object m;
-            return !ReferenceEquals(o, null) && map.TryGetValue(o, out m) ? m : o;
         }
     }
 
@@ -247,7 +228,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -334,8 +314,8 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public override string name { get { return gameObject.name; } }
+        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
         internal override void Kill()
@@ -343,7 +323,7 @@ namespace UnityEngine
             destroyed = true;
             gameObject.components.Remove(this);
             var b = this as MonoBehaviour;
-            if (b != null) { Engine.behaviours.Remove(b); Engine.Stop(c => ReferenceEquals(c.owner, b)); }
+            if (b != null) Engine.behaviours.Remove(b);
         }
     }
 
@@ -381,22 +361,19 @@ namespace UnityEngine
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int frame;
         float until = -1;
-        Coroutine waitFor;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
@@ -404,9 +381,8 @@ namespace UnityEngine
         internal void Tick()
         {
             if (done || owner.destroyed) { done = true; return; }
-            if (waitFor != null && !waitFor.done) return;
             if (until >= 0 && Time.time < until) return;
-            waitFor = null; until = -1; frame = Engine.frame;
+            until = -1; frame = Engine.frame;
             while (stack.Count > 0)
             {
                 var top = stack.Peek();
@@ -417,7 +393,6 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
                 if (y is WaitForSeconds) until = Time.time + ((WaitForSeconds)y).seconds;
-                waitFor = y as Coroutine;
                 return;
             }
             done = true;
@@ -459,7 +434,7 @@ namespace UnityEngine
             set { localRotation = parentRaw == null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
         public Transform Find(string path)
         {
@@ -481,7 +456,7 @@ namespace UnityEngine
         public static float timeScale = 1;
     }
 
-    public enum KeyCode { None, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {
@@ -535,7 +510,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value; Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -572,7 +546,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
+        public static void Log(object message) { Engine.Log(message.ToString()); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -23,8 +23,6 @@ public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_Notifica
     public class Entry
     {
         public int Id;
-        public string Title;
-        public string Message;
         public int Seconds;
     }
 
@@ -42,7 +40,7 @@ public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_Notifica
 
     public int ScheduleLocalNotification(string title, string message, int seconds)
     {
-        Entry e = new Entry { Id = nextId++, Title = title, Message = message, Seconds = seconds };
+        Entry e = new Entry { Id = nextId++, Seconds = seconds };
         Scheduled.Add(e);
         Debug.Log("[Notifications] scheduled #" + e.Id + " in " + seconds + "s: " + title + " - " + message);
         return e.Id;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class OneSignal
 {
-    public enum OSInFocusDisplayOption { None, InAppAlert, Notification }
+    public enum OSInFocusDisplayOption { Notification }
 
     public delegate void NotificationOpened(OSNotificationOpenedResult result);
 

@@ -16,11 +16,7 @@ public class iTween : MonoBehaviour
     public static Hashtable Hash(params object[] args)
     {
         Hashtable hash = new Hashtable();
-        for (int i = 0; i + 1 < args.Length; i += 2)
-        {
-            string key = args[i] as string;
-            hash[key != null ? key.ToLowerInvariant() : args[i]] = args[i + 1];
-        }
+        for (int i = 0; i + 1 < args.Length; i += 2) hash[((string)args[i]).ToLowerInvariant()] = args[i + 1];
         return hash;
     }
 
@@ -71,7 +67,7 @@ public class iTween : MonoBehaviour
             }
         }
         float time = Get("time", 1);
-        float t = time <= 0 ? 1 : Math.Min(1f, (elapsed - delay) / time);
+        float t = Math.Min(1f, (elapsed - delay) / time);
         if (kind == "fade")
         {
             for (int i = 0; i < renderers.Length; i++)
@@ -87,11 +83,7 @@ public class iTween : MonoBehaviour
             else transform.position = v;
         }
         if (t < 1) return;
-        if (args.Contains("oncomplete"))
-        {
-            GameObject target = args["oncompletetarget"] as GameObject;
-            (target != null ? target : gameObject).SendMessage((string)args["oncomplete"]);
-        }
+        if (args.Contains("oncomplete")) ((GameObject)args["oncompletetarget"]).SendMessage((string)args["oncomplete"]);
         Destroy(this);
     }
 }

@@ -17,7 +17,6 @@ public abstract class Play : IDisposable
         Engine.output = null;
         Scenes.Boot(null);
         MenuMadness.adsShowCounts = 0;
-        GameManager.adsShowCounts = 0;
     }
 
     public void Dispose()
@@ -38,11 +37,6 @@ public abstract class Play : IDisposable
     protected static int Logged(string text)
     {
         return Engine.log.Count(l => l.Contains(text));
-    }
-
-    protected static string Trigger(Component c)
-    {
-        return c.GetComponent<Animator>().lastTrigger;
     }
 
     protected static string Trigger(GameObject o)
