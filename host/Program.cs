@@ -39,6 +39,10 @@ public static class Program
                 Input.SetMouse(w[1] == "down", w.Length > 3 ? new Vector3(Number(w[2]), Number(w[3]), 0) : Input.mousePosition);
                 Engine.Step();
                 break;
+            case "finger":
+                Input.SetFinger(w[1] == "down", w.Length > 3 ? new Vector3(Number(w[2]), Number(w[3]), 0) : Input.fingerPosition);
+                Engine.Step();
+                break;
             case "aim": Input.Move(Number(w[1]), Number(w[2])); Engine.Step(); break;
             case "hit": Hit(line.Substring(line.IndexOf(' ') + 1).Trim()); break;
             case "show": Show(); break;

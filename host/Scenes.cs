@@ -25,6 +25,7 @@ public static class Scenes
         Engine.Prefab("MenuBg", () => Make<MenuClipBg>("MenuBg").gameObject);
         Engine.Prefab("FatyGuyRadDoll0", () => Ragdoll("FatyGuyRadDoll0"));
         Engine.Prefab("FatyGuyRadDoll1", () => Ragdoll("FatyGuyRadDoll1"));
+        Engine.Prefab("FatyGuyRadDoll2", () => Ragdoll("FatyGuyRadDoll2"));
         Engine.Prefab("AppleEffect", () => { var e = Make<FadeHandler>("AppleEffect"); e.gameObject.AddComponent<MeshRenderer>(); return e.gameObject; });
         foreach (var blank in new[] { "ClickClip", "LevelCompletedClip", "Claim", "arrowDummyinHand", "ArrowDummy", "BloodDamage" })
             Engine.Prefab(blank, () => new GameObject(blank));

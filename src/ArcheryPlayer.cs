@@ -188,8 +188,9 @@ public class ArcheryPlayer : MonoBehaviour
 		rotationYtemp = rotationY;
 		
 		rotationDif = spineObj.transform.rotation.eulerAngles - lastRotation;
-		positionDif = spineObj.transform.localPosition - positionDif;
+		positionDif = spineObj.transform.localPosition - lastPosition;
 		lastRotation = spineObj.transform.rotation.eulerAngles;
+		lastPosition = spineObj.transform.localPosition;
 
     }
 	
@@ -218,6 +219,7 @@ public class ArcheryPlayer : MonoBehaviour
     Vector3 localCameraPositionTemp;
 
     Vector3 lastRotation;
+    Vector3 lastPosition;
 
     float rotationX = 0F;
     float rotationY = 0F;

@@ -29,8 +29,8 @@ public class ButtonMe : MonoBehaviour
 		{			
 			Rect newRect = transform.GetComponent<GUITexture>().GetScreenRect();
 			
-			// The touch index is also used as a mouse button index.
-			if(newRect.Contains(Input.GetTouch(i).position) && Input.GetMouseButton(i))
+			// A touch counts while it is down; on the frame it lifts its phase is Ended.
+			if(newRect.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase != TouchPhase.Ended && Input.GetTouch(i).phase != TouchPhase.Canceled)
 			{
 				// Grows the hold value by 0.01 per frame while pressed, clamped to the range 0 to
 				// 1.

@@ -17,8 +17,8 @@ public class FatyGuyStaticHolder : MonoBehaviour {
 			meshObj[i].GetComponent<SkinnedMeshRenderer>().enabled=false;
 		}
 
-		// Integer Random.Range excludes its upper bound, so this yields only 0 or 1.
-		int randomCount = Random.Range (0, 2);
+		// Integer Random.Range excludes its upper bound, so this yields 0, 1 or 2.
+		int randomCount = Random.Range (0, meshObj.Length);
 		meshObj [randomCount].GetComponent<SkinnedMeshRenderer>().enabled=true;
 		Debug.Log ("Its Change");
 		SetCurrentRagdollName (randomCount);

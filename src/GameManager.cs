@@ -757,7 +757,7 @@ public class GameManager : MonoBehaviour
 
     private void ShowAnyOneOfIt()
     {
-        int randomNumber = Random.Range(0, 1);
+        int randomNumber = Random.Range(0, 2);
 
         if( randomNumber == 0 ){
             watchVideo.SetActive(true );
@@ -886,7 +886,7 @@ public class GameManager : MonoBehaviour
 
     private void ShowAnyOneOfIt_Failed()
     {
-        int randomNumber = Random.Range(0, 1);
+        int randomNumber = Random.Range(0, 2);
 
         if (randomNumber == 0)
         {
@@ -1091,6 +1091,8 @@ public class GameManager : MonoBehaviour
         stopTimer = false;
         _startTime = Time.time;
         isPageThere = false;
+        isStartedBeap = false;
+        timerText.color = Color.white;
 
         if (progressBarRoutine != null)
         {

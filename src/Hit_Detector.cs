@@ -39,6 +39,7 @@ public class Hit_Detector : MonoBehaviour {
 			
 			// This is the arrow's hit position. It is stored here but not read in this class.
 			bloodPos = col.gameObject.transform.position;
+			velositydamage = col.GetComponent<Rigidbody>().velocity;
 			
 			parentObj.GetComponent<FatyGuyStaticHolder>().isDie = true;
 			

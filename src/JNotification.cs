@@ -43,8 +43,7 @@ public class JNotification : MonoBehaviour
         }
 
         // Old reminders are cancelled before new ones are scheduled, so each start replaces them
-        // rather than stacking. The loop cancels by index, which matches nIds only while nIds
-        // holds 0, 1, 2.
+        // rather than stacking. The ids the device gave them are kept in PlayerPrefs.
         ClearHoursNotification();
 
         Invoke("SetFreshNotification", 0.5f);
@@ -63,7 +62,7 @@ public class JNotification : MonoBehaviour
     {
         for (int i = 0; i < nIds.Length; i++)
         {
-            UM_NotificationController.Instance.CancelLocalNotification(i);
+            UM_NotificationController.Instance.CancelLocalNotification(PlayerPrefs.GetInt("NotificationId" + nIds[i], nIds[i]));
         }
     }
 
@@ -75,6 +74,7 @@ public class JNotification : MonoBehaviour
     public void ScheduleLocalNotification(string msg, int _seconds, int id)
     {
         LastNotificationId = UM_NotificationController.Instance.ScheduleLocalNotification(Application.productName, msg, _seconds);
+        PlayerPrefs.SetInt("NotificationId" + id, LastNotificationId);
     }
 
     public void CancleLastNotification()

@@ -143,6 +143,10 @@ public class MenuMadness : MonoBehaviour {
 		// The play button arrives 2 s after the title trigger. DeTweenMenu sends it back to local
 		// x 1133.
 		iTween.MoveTo(playBtn_Menu.gameObject,iTween.Hash("x",0,"islocal",true,"time",1,"delay",2,"easetype","spring"));
+        if (JAllCalls.instance && !JAllCalls.instance.IsConnectedWithGoogle())
+        {
+            iTween.MoveTo(signInBtn.gameObject, iTween.Hash("x", 0, "islocal", true, "time", 1, "delay", 2, "easetype", "spring"));
+        }
 	}
 	
 	void DeTweenMenu()

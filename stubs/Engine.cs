@@ -52,7 +52,7 @@ namespace UnityEngine
             Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1;
             AudioListener.volume = 1;
             Screen.width = 1280; Screen.height = 800;
-            Input.Clear(); Input.mouse = false; Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
+            Input.Clear(); Input.mouse = Input.finger = false; Input.mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
             PlayerPrefs.Load();
             if (OnReset != null) OnReset();
         }
@@ -472,25 +472,29 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
+        public TouchPhase phase;
     }
+
+    public enum TouchPhase { Stationary, Ended, Canceled }
 
     /// <summary>Input as the host sets it: keys and button edges last one frame, a held button is touch 0.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), upNext = new HashSet<KeyCode>();
-        static bool mouseDown, mouseUp;
+        static bool mouseDown, mouseUp, fingerUp;
         static float axisX, axisY;
-        internal static bool mouse;
-        public static Vector3 mousePosition;
+        internal static bool mouse, finger;
+        public static Vector3 mousePosition, fingerPosition;
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
         public static bool GetMouseButton(int button) { return button == 0 && mouse; }
-        /// <summary>A held button is touch 0; on its release frame the touch has ended but still counts.</summary>
-        public static int touchCount { get { return mouse || mouseUp ? 1 : 0; } }
-        public static Touch GetTouch(int index) { return new Touch { position = mousePosition }; }
+        /// <summary>A held button is touch 0 and a second finger the next; on its release frame a touch has ended but still counts.</summary>
+        public static int touchCount { get { return (mouse || mouseUp ? 1 : 0) + (finger || fingerUp ? 1 : 0); } }
+        public static Touch GetTouch(int index) { return index == 0 && (mouse || mouseUp) ? Held(mousePosition, mouse) : Held(fingerPosition, finger); }
+        static Touch Held(Vector3 position, bool held) { return new Touch { position = position, phase = held ? TouchPhase.Stationary : TouchPhase.Ended }; }
         public static float GetAxis(string axisName) { return axisName == "Mouse X" ? axisX : axisName == "Mouse Y" ? axisY : 0; }
 
         /// <summary>The key goes down for this frame and up on the next.</summary>
@@ -501,12 +505,18 @@ namespace UnityEngine
             if (held != mouse) { mouseDown = held; mouseUp = !held; }
             mouse = held;
         }
+        public static void SetFinger(bool held, Vector3 position)
+        {
+            fingerPosition = position;
+            fingerUp = finger && !held;
+            finger = held;
+        }
         public static void Move(float dx, float dy) { axisX = dx; axisY = dy; mousePosition += new Vector3(dx, dy, 0); }
 
         internal static void Clear()
         {
             down.Clear(); up.Clear(); up.UnionWith(upNext); upNext.Clear();
-            mouseDown = mouseUp = false; axisX = axisY = 0;
+            mouseDown = mouseUp = fingerUp = false; axisX = axisY = 0;
         }
     }
 

@@ -37,7 +37,6 @@ public class LevelJobs : Play
         Assert.Equal("0:58", gm.timerText.text);
         var outfits = GameObject.Find("Character").GetComponentsInChildren<SkinnedMeshRenderer>();
         Assert.Single(outfits, r => r.enabled);
-        Assert.False(outfits[2].enabled);
         var help = Object.FindObjectOfType<HelpManager>();
         Assert.True(help.first.activeSelf);
         Wait(4.6);
@@ -164,7 +163,7 @@ public class LevelJobs : Play
         Wait(1.5);
         Assert.Equal("In", gm.anim_levelFailed_Panel.lastTrigger);
         Assert.True(gm.retry_Btn_fail.activeSelf);
-        Assert.True(gm.watch_Btn_Failed.activeSelf);
+        Assert.NotEqual(gm.watch_Btn_Failed.activeSelf, gm.rate_Btn_Failed.activeSelf);
         Run("call GameManager OnNext_Fail", "wait 5");
         Assert.Equal("InGame", Engine.sceneName);
         Assert.NotSame(gm, GameManager.instance);
@@ -271,5 +270,7 @@ public class LevelJobs : Play
         Run("mouse up 50 50", "wait 0.1");
         Assert.Equal(0.5f, texture.color.r, 2);
         Assert.True(button.leftButtonVal < held);
+        Run("mouse down 600 400", "finger down 50 50", "wait 0.1");
+        Assert.Equal(0.15f, texture.color.r, 2);
     }
 }
