@@ -138,8 +138,8 @@ public class ArcheryPlayer : MonoBehaviour
 		stunY += (0 - stunY) / 20f;
 
 		if (Noise) {
-			noisedeltaX += ((float)(Mathf.Cos (Time.time) * Random.Range (-10, 10) / 5f * noiseX) - noisedeltaX) / 100f;
-			noisedeltaY += ((float)(Mathf.Sin (Time.time) * Random.Range (-10, 10) / 5f * noiseY) - noisedeltaY) / 100f;
+			noisedeltaX += ((Mathf.Cos (Time.time) * Random.Range (-10, 10) / 5f * noiseX) - noisedeltaX) / 100f;
+			noisedeltaY += ((Mathf.Sin (Time.time) * Random.Range (-10, 10) / 5f * noiseY) - noisedeltaY) / 100f;
 		} else {
 			noisedeltaX=0;
 			noisedeltaY=0;

@@ -924,9 +924,8 @@ public class GameManager : MonoBehaviour
         {
             yield return new WaitForSeconds(0.015f);
             progressBar_LO.fillAmount = (i / 100.0f);
-            float percent = (int)i;
-            percentTxtBor_LO.text = string.Empty + percent + "%";
-            percentTxt_LO.text = string.Empty + percent + "%";
+            percentTxtBor_LO.text = string.Empty + i + "%";
+            percentTxt_LO.text = string.Empty + i + "%";
         }
         yield return new WaitForSeconds(0.25f);
     }
