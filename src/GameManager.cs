@@ -152,8 +152,8 @@ public class GameManager : MonoBehaviour
             PlayerPrefs.SetInt("Level", 1);
         }
 
-        int tmp = PlayerPrefs.GetInt("Level") + 1;
-        if (PlayerPrefs.GetString("isLevelLock" + tmp) == "false")
+        int nextLevel = PlayerPrefs.GetInt("Level") + 1;
+        if (PlayerPrefs.GetString("isLevelLock" + nextLevel) == "false")
         {
             scoreInt = 20;
         }
@@ -199,8 +199,8 @@ public class GameManager : MonoBehaviour
     {
         // Integer half of the target count. For example, 7 targets give 3. The gift appears once,
         // only when hits equal that exact number. It never appears when there are 0 or 1 targets.
-        int tmp = appletohit / 2;
-        if (tmp > 0 && !isGivenGift && applehitted == tmp)
+        int halfOfTargets = appletohit / 2;
+        if (halfOfTargets > 0 && !isGivenGift && applehitted == halfOfTargets)
         {
             giftObj.SetActive(true);
             isGivenGift = true;
@@ -602,9 +602,9 @@ public class GameManager : MonoBehaviour
 
         stopTimer = true;
         // The completion clip is placed at the main camera when one exists.
-        GameObject tmp = (GameObject)Instantiate(Resources.Load("LevelCompletedClip" ));
+        GameObject clip = (GameObject)Instantiate(Resources.Load("LevelCompletedClip" ));
         if(Camera.main){
-            tmp.transform.position = Camera.main.transform.position;
+            clip.transform.position = Camera.main.transform.position;
         }
         currentPage = "Com";
         isPageThere = true;
@@ -632,12 +632,12 @@ public class GameManager : MonoBehaviour
         
         // Must run before GameData.UnlockLevel. The bonus panel is offered only when the next
         // level was still locked, that is, on the first clear.
-        int tmp1 = GameData.GetLevel() + 1;
-        if (!GameData.IsLevelUnlock(tmp1))
+        int nextLevel = GameData.GetLevel() + 1;
+        if (!GameData.IsLevelUnlock(nextLevel))
         {
             canShowLevelBonus = true;
         }
-        GameData.UnlockLevel(tmp1);
+        GameData.UnlockLevel(nextLevel);
     }
 
     private void SetScore()
@@ -678,19 +678,19 @@ public class GameManager : MonoBehaviour
         // The cast binds tighter than the multiply, so the bonus is truncated first. For example,
         // 24.9 becomes 24, giving 6000 rather than 6225.
         int score = (int)timebonus * 250;
-        // Despite its name, this holds the seconds left on the countdown. Stars are: more than 50
-        // left gives 3, more than 30 gives 2, more than 20 gives 1, otherwise 0.
-        float timeTaken = levelTime - (Time.time - _startTime);
+        // Seconds left on the countdown. Stars are: more than 50 left gives 3, more than 30 gives
+        // 2, more than 20 gives 1, otherwise 0.
+        float timeLeft = levelTime - (Time.time - _startTime);
         int star = 0;
-        if (timeTaken > 50)
+        if (timeLeft > 50)
         {
             star = 3;
         }
-        else if (timeTaken > 30)
+        else if (timeLeft > 30)
         {
             star = 2;
         }
-        else if (timeTaken > 20)
+        else if (timeLeft > 20)
         {
             star = 1;
         }
@@ -1244,9 +1244,9 @@ public class GameManager : MonoBehaviour
 
     private void OnClick()
     {
-        GameObject tmp = (GameObject)Instantiate(Resources.Load("ClickClip" ));
+        GameObject clip = (GameObject)Instantiate(Resources.Load("ClickClip" ));
         if(Camera.main){
-            tmp.transform.position = Camera.main.transform.position;
+            clip.transform.position = Camera.main.transform.position;
         }
     }
 
