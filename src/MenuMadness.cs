@@ -501,8 +501,8 @@ public class MenuMadness : MonoBehaviour {
 			break;
 			
 		case 2:
-			// Unlocks indices 0 through 5, the same range as price_bow.
-			for(int i=0;i<6;i++)
+			// Unlocks every bow that has a price, indices 0 through 5.
+			for(int i=0;i<price_bow.Length;i++)
 			{
 				GameData.UnLockBow(i);
 			}
